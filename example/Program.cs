@@ -1,9 +1,10 @@
-// Plays the CMS host's part: registers the plug-in's services, routes its module and sets the
-// host's service locator.
+// Plays the CMS host's part: registers the plug-in's services, routes its module, serves its
+// client resources, hands the editor its settings and sets the host's service locator.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using EPiServer.Cms.TinyMce.Core;
 using EPiServer.Cms.TinyMce.SpellChecker;
 using EPiServer.Cms.TinyMce.SpellChecker.Helpers;
 using EPiServer.DataAbstraction;
@@ -12,6 +13,8 @@ using EPiServer.ServiceLocation;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.FileProviders;
+using Microsoft.Extensions.Options;
 
 var builder = WebApplication.CreateBuilder(args);
 var services = builder.Services;
@@ -37,5 +40,26 @@ var app = builder.Build();
 ServiceLocator.Current = app.Services;
 
 app.MapControllerRoute("spellchecker", ModuleHelper.MyModulePath + "{controller}/{action=Index}");
+app.UseStaticFiles(new StaticFileOptions
+{
+    FileProvider = new PhysicalFileProvider(Path.Combine(AppContext.BaseDirectory, "ClientResources")),
+    RequestPath = ModuleHelper.ToClientResource("ClientResources")
+});
+
+// An editor's settings: a copy of the defaults, on which each external plug-in's callback runs.
+app.MapGet("/tinymce", (IOptions<TinyMceConfiguration> options) =>
+{
+    var defaults = options.Value.Default();
+    var settings = new TinyMceSettings();
+    foreach (var setting in defaults.Settings)
+    {
+        settings.AddSetting(setting.Key, setting.Value);
+    }
+    foreach (var callback in defaults.ExternalPluginCallbacks.Values)
+    {
+        callback(settings, null, null);
+    }
+    return settings.Settings;
+});
 
 app.Run();
