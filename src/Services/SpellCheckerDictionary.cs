@@ -80,8 +80,8 @@ namespace EPiServer.Cms.TinyMce.SpellChecker.Services
 
             // The .aff and .dic files are looked up separately, so each may come from a different
             // provider.
-            var fileData = GetFileData(fileProviders, filePath);
-            var dicData = GetFileData(fileProviders, dicPath);
+            using var fileData = GetFileData(fileProviders, filePath);
+            using var dicData = GetFileData(fileProviders, dicPath);
 
             // A missing .aff or .dic file raises the same localized error used for an invalid
             // language name.
