@@ -63,7 +63,7 @@ namespace EPiServer.Cms.TinyMce.SpellChecker.Services
 
             // Both files must be named after the language folder, for example "sv" gives
             // Dictionaries/sv/sv.aff and Dictionaries/sv/sv.dic.
-            var filePath = string.Format("Dictionaries/{0}/{0}.aff", language);
+            var affPath = string.Format("Dictionaries/{0}/{0}.aff", language);
             var dicPath = string.Format("Dictionaries/{0}/{0}.dic", language);
 
             var fileProviders = new List<IFileProvider>();
@@ -80,18 +80,18 @@ namespace EPiServer.Cms.TinyMce.SpellChecker.Services
 
             // The .aff and .dic files are looked up separately, so each may come from a different
             // provider.
-            using var fileData = GetFileData(fileProviders, filePath);
+            using var affData = GetFileData(fileProviders, affPath);
             using var dicData = GetFileData(fileProviders, dicPath);
 
             // A missing .aff or .dic file raises the same localized error used for an invalid
             // language name.
-            if (fileData == null || dicData == null)
+            if (affData == null || dicData == null)
             {
 
                 throw new Exception("/tinymcespellchecker/error/affdicfilenotexist".Translate(language));
             }
 
-            var dictionary = WordList.CreateFromStreams(dicData, fileData);
+            var dictionary = WordList.CreateFromStreams(dicData, affData);
             AddDictionary(language, dictionary);
             return dictionary;
         }
