@@ -76,7 +76,7 @@ namespace EPiServer.Cms.TinyMce.SpellChecker.Services
                 fileProviders.Add(new MappingPhysicalFileProvider(@"/EPiServer/" + MODULENAME, "", modulePath)); //Allows modification of the dictionaries
             }
 
-            fileProviders.Add(new Microsoft.Extensions.FileProviders.EmbeddedFileProvider(typeof(SpellCheckerDictionary).Assembly));
+            fileProviders.Add(new EmbeddedFileProvider(typeof(SpellCheckerDictionary).Assembly));
 
             // The .aff and .dic files are looked up separately, so each may come from a different
             // provider.
