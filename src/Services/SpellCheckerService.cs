@@ -37,14 +37,12 @@ namespace EPiServer.Cms.TinyMce.SpellChecker.Services
             if (parsedQuery == null) { return null; }
 
 
-            var spellcheckerRequest = new SpellCheckerRequest
+            return new SpellCheckerRequest
             {
                 Method = parsedQuery["method"],
                 Text = parsedQuery["text"],
                 Lang = parsedQuery["lang"]
             };
-
-            return spellcheckerRequest;
         }
 
         /// <summary>
@@ -88,12 +86,10 @@ namespace EPiServer.Cms.TinyMce.SpellChecker.Services
         {
             // Words are runs of characters outside the excluded set. Apostrophes and digits are
             // not excluded, so "don't" and "3rd" each count as one word.
-            var wordsEnum = Regex.Matches(paragraph, Constants.WordcharPattern);
+            var matches = Regex.Matches(paragraph, Constants.WordcharPattern);
 
             // Distinct compares by exact value, so "Word" and "word" are checked separately.
-            var wordMatches = wordsEnum.OfType<Match>().Select(x => x.Value).Distinct();
-
-            return wordMatches;
+            return matches.Select(x => x.Value).Distinct();
         }
     }
 }
